@@ -1,0 +1,135 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.Linq;
+/// <summary>
+/// Holds stage sprites across scenes, keyed first by set name and then by sprite name.
+/// </summary>
+public class SpriteManager : MonoBehaviour
+{
+    [Header("Menu")]
+    public Sprite MenuA1;
+
+    public Dictionary<string, Dictionary<string, Sprite>> ListSprite;
+    public Dictionary<string, Sprite> BlockSprite;
+
+
+    void Awake()
+    {
+        // Only the first instance is kept. Later copies destroy themselves when a scene reloads.
+        if (FindObjectsOfType<SpriteManager>().Length != 1)
+        {
+            Destroy(gameObject);
+        }
+        else
+        {
+            DontDestroyOnLoad(gameObject);
+        }
+
+        DataManager.StagePref sp = new DataManager.StagePref();
+
+        int mapId = sp.GetMapId;
+        MakeSprite(mapId);
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    void ChangeLabelColor()
+    {
+    }
+
+    /// <summary>
+    /// Both dictionaries are rebuilt from scratch, so calling this again replaces all earlier sets.
+    /// </summary>
+    public void MakeSprite(int stageId)
+    {
+        stageId = 1;
+
+
+        ListSprite = new Dictionary<string, Dictionary<string, Sprite>>();
+        BlockSprite = new Dictionary<string, Sprite>();
+
+
+        Sprite[] MenuSprite = MultipleSpriteLoad(stageId, "gameScreen_Menu");
+        Sprite[] PopUpWin = MultipleSpriteLoad(stageId, "popup_WIN");
+        Sprite[] GameSprite = MultipleSpriteLoad(stageId, "Concept16_sprites");
+
+        Sprite trembleFx1 = SingleSpriteLoad(stageId, "tremble_fx_play1");
+        Sprite trembleFx2 = SingleSpriteLoad(stageId, "tremble_fx_play2");
+        Sprite tremble = SingleSpriteLoad(stageId, "tremble");
+
+        // These set names are the keys that SpriteController and Block look up.
+        MakeList("PauseMenu", MenuSprite);
+        MakeList("GameSprite", GameSprite);
+        MakeList("PopUpWin", PopUpWin);
+
+        MenuA1 = ListSprite["GameSprite"]["UI_Play1"];
+
+        return;
+    }
+
+    /// <summary>
+    /// Levels 1 to 3 load from the Easy, Standard and Difficult folders, and any other value loads
+    /// from Custom. Resources.Load returns null when the asset is missing.
+    /// </summary>
+    Sprite SingleSpriteLoad(int level, string spriteToLoad)
+    {
+        string lv;
+        if (level == 1)
+            lv = "Easy";
+        else if (level == 2)
+            lv = "Standard";
+        else if (level == 3)
+            lv = "Difficult";
+        else
+            lv = "Custom";
+
+        Sprite loadSprite = Resources.Load<Sprite>("GameScene/" + lv + "/" + spriteToLoad);
+
+        return loadSprite;
+    }
+
+    Sprite[] MultipleSpriteLoad(int level, string spriteToLoad)
+    {
+        string lv;
+        if (level == 1)
+            lv = "Easy";
+        else if (level == 2)
+            lv = "Standard";
+        else if (level == 3)
+            lv = "Difficult";
+        else
+            lv = "Custom";
+
+        // Returns every sub-sprite of the sheet, or an empty array when the path has none.
+        Sprite[] Sprites = Resources.LoadAll<Sprite>("GameScene/" + lv + "/" + spriteToLoad);
+
+        return Sprites;
+    }
+
+    void MakeList(string setName, Sprite[] listSprite)
+    {
+        Dictionary<string, Sprite> temp = new Dictionary<string, Sprite>();
+        foreach (Sprite sp in listSprite)
+        {
+            // Sprite names within one sheet must be unique. A duplicate makes both Add and Single
+            // throw.
+            temp.Add(sp.name, ExtractSingleSprite(listSprite, sp.name));
+        }
+        // Throws if this set name was already added since the last rebuild.
+        ListSprite.Add(setName, temp);
+    }
+
+    Sprite ExtractSingleSprite(Sprite[] mySprite, string name)
+    {
+        return mySprite.Single(s => s.name == name);
+    }
+}
