@@ -1,4 +1,3 @@
-using Assets.Scripts.ListManager.Block;
 using DataManager;
 using System.Text.RegularExpressions;
 using UnityEngine;

@@ -30,6 +30,7 @@ public class SessionManager : MonoBehaviour
     void Start()
     {
         checkSend = false;
+        SendFBData();
     }
     // Update is called once per frame
     void Update()
@@ -132,10 +133,10 @@ public class SessionManager : MonoBehaviour
     {
         DataManager.StagePref sp = new DataManager.StagePref();
 
-        // The first measured session seeds the total. The seconds figure is only written from the
-        // second session on.
+        // The first measured session seeds the total.
         if (string.IsNullOrEmpty(sp.GetAccumalatedSession))
         {
+            sp.SetAccumalatedSessionTotalSeconds = sp.GetSessionTimeTotalSeconds;
             sp.SetAccumalatedSession = sp.GetSessionTime;
         }
         else

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Facebook.Unity;
 using UnityEngine;
-using TMPro;
 
 namespace FBDataManager
 {
