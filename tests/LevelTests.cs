@@ -84,6 +84,7 @@ public class LevelTests
         Assert.Contains("Death: Game over", shown);
         Assert.Contains("...P\n#...\n....\n...E\n", shown);
         Assert.Contains("Stage Lose 1 Stage=M1S1L3", FB.Events);
+        Assert.Contains("Game Over 1 Map=1, Stage=3", FB.Events);
         Assert.Equal(3, play.Pref("1level"));
         Assert.False(play.Has("StarLevel13"));
         Assert.Contains("MovesLabelNumberText: 1", play.Turns("1"));

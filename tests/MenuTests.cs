@@ -1,3 +1,4 @@
+using Facebook.Unity;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -48,15 +49,16 @@ public class MenuTests
     }
 
     [Theory]
-    [InlineData("MainMenu", "tap LevelSelect", "LevelSelect_Simple")]
-    [InlineData("LevelSelect_Simple", "key Escape", "MainMenu")]
-    [InlineData("StageSelect", "key Escape", "LevelSelect_Simple")]
-    [InlineData("GameScene", "key Escape", "StageSelect")]
-    public void ScreensOpenAndGoBack(string from, string command, string to)
+    [InlineData("MainMenu", "tap LevelSelect", "LevelSelect_Simple", "LevelSelect")]
+    [InlineData("LevelSelect_Simple", "key Escape", "MainMenu", "MainMenu")]
+    [InlineData("StageSelect", "key Escape", "LevelSelect_Simple", "LevelSelect_Simple")]
+    [InlineData("GameScene", "key Escape", "StageSelect", "StageSelect")]
+    public void ScreensOpenAndGoBack(string from, string command, string to, string logged)
     {
         using Play play = new Play("map_id=1", "stage_id=1", "1current=4", "1level=4", "maplevel=1").Start(from);
 
         Assert.Contains("scene: " + to + "\n", play.Run(command + "|show"));
+        Assert.Contains("Last Activity 1 Scene=" + logged, FB.Events);
     }
 
     [Fact]

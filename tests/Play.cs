@@ -36,6 +36,7 @@ public sealed class Play : IDisposable
             File.Copy(file, copy);
         }
         File.WriteAllLines(Path.Combine(Data, "prefs.txt"), prefs);
+        Facebook.Unity.FB.Events.Clear();
     }
 
     public string Level(string name)

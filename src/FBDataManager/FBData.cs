@@ -15,9 +15,16 @@ namespace FBDataManager
         }
         public void LogPlayerLastActivityTestEvent(string scene)
         {
+            Dictionary<string, object> parameter = new Dictionary<string, object>();
+            parameter["Scene"] = scene;
+            FB.LogAppEvent("Last Activity", 1, parameter);
         }
         public void LogPlayerGameOverTestEvent(int mapId, int stageId)
         {
+            Dictionary<string, object> parameter = new Dictionary<string, object>();
+            parameter["Map"] = mapId;
+            parameter["Stage"] = stageId;
+            FB.LogAppEvent("Game Over", 1, parameter);
         }
 
         public void LogLevelStartedEvent(string dateTimeAndTimeZone, string stagePlayed)
