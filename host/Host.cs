@@ -117,6 +117,10 @@ namespace GameHost
             GameObject target = GameObject.Find(name);
             if (target == null)
                 return Missing(name);
+            // The pointer reaches only what a raycast hits: a shown graphic.
+            Graphic graphic = target.GetComponent<Graphic>();
+            if (graphic == null || !graphic.enabled || !graphic.raycastTarget)
+                return "nothing to hit at " + name + "\n";
             foreach (EventTriggerType type in events)
             {
                 Fire(target, type);

@@ -106,4 +106,32 @@ public class LevelTests
 
         Assert.Contains("scene: MainMenu", play.Run("tap PauseButton|tap Menu|show"));
     }
+
+    [Fact]
+    public void TutorialPopupGoesOnContinue()
+    {
+        using Play play = Level(1, 1, 1).Start("LevelTutorial");
+        Assert.Contains("PopupText", play.Run("show"));
+
+        Assert.DoesNotContain("PopupText", play.Run("tap PopupContinue|show"));
+    }
+
+    [Fact]
+    public void OnlySideBySideWins()
+    {
+        UnityEngine.Engine.Reset();
+        Board board = new UnityEngine.GameObject("Board").AddComponent<Board>();
+        board.prince = new UnityEngine.GameObject("Prince").AddComponent<Block>();
+        board.princess = new UnityEngine.GameObject("Princess").AddComponent<Block>();
+        board.prince.SetBlock(1, 1);
+
+        board.princess.SetBlock(2, 2);
+        Assert.False(board.checkIfVictory());
+        board.princess.SetBlock(1, 3);
+        Assert.False(board.checkIfVictory());
+        board.princess.SetBlock(2, 1);
+        Assert.True(board.checkIfVictory());
+        board.princess.SetBlock(1, 0);
+        Assert.True(board.checkIfVictory());
+    }
 }

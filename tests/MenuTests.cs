@@ -115,6 +115,7 @@ public class MenuTests
         Assert.Contains("StageText text=\"31\"", play.Run("show Stage1"));
         Assert.Contains("Stage3 sprite=Stage_Current", play.Run("show Stage3"));
         Assert.Contains("(hidden)", play.Run("show Stage6"));
+        Assert.Contains("scene: StageSelect", play.Run("tap Stage6|show"));
         Assert.Contains("StageText text=\"31\"", play.Run("swipe -400|show Stage1"));
 
         Assert.Contains("StageText text=\"1\"", play.Run("swipe 400|show Stage1"));
