@@ -20,8 +20,7 @@ namespace UnityEngine
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static int building;
         static int frame;
-
-        public static double time { get; private set; }
+        static double time;
 
         public static bool QuitRequested { get; internal set; }
 
