@@ -65,17 +65,6 @@ namespace GameHost
             return button;
         }
 
-        /// <summary>
-        /// A persistent EventTrigger entry, as the inspector makes one.
-        /// </summary>
-        static void On(GameObject target, EventTriggerType type, UnityAction call)
-        {
-            EventTrigger trigger = target.GetComponent<EventTrigger>() ?? target.AddComponent<EventTrigger>();
-            EventTrigger.Entry entry = new EventTrigger.Entry { eventID = type };
-            entry.callback.AddListener(data => call());
-            trigger.triggers.Add(entry);
-        }
-
         static void MainMenu()
         {
             Add<SessionManager>("SessionManager");
@@ -279,8 +268,9 @@ namespace GameHost
             slide.KnobSelected = Art("Knob_Selected");
             slide.KnobRipple = Prefab("KnobRipple");
             slide.KnobRipple.AddComponent<Image>().sprite = Art("Knob_Ripple");
-            On(slider.gameObject, EventTriggerType.BeginDrag, slide.OnBeginDrag);
-            On(slider.gameObject, EventTriggerType.EndDrag, slide.OnEndDrag);
+            EventTrigger drag = slider.gameObject.AddComponent<EventTrigger>();
+            drag.AddListener(EventTriggerType.BeginDrag, data => slide.OnBeginDrag());
+            drag.AddListener(EventTriggerType.EndDrag, data => slide.OnEndDrag());
 
             Image levelLabel = Img("LevelLabelBg", canvas);
             Image moveLabel = Img("MovesLabelBg", canvas);

@@ -90,7 +90,9 @@ namespace UnityEngine
         {
             T copy = Engine.Instantiate(original);
             Transform t = copy is GameObject g ? g.transform : ((Component)(Object)copy).transform;
+            Vector3 local = t.localPosition;
             t.SetParent(parent);
+            t.localPosition = local;
             return copy;
         }
     }
