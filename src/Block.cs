@@ -71,9 +71,8 @@ public class Block : MonoBehaviour
 
         if (immovable == true)
         {
-            // Looked up by name path before InitBlocks renames this object, so the current name
-            // must lead to this block's own child.
-            GameObject.Find(gameObject.name + "/Tremble").SetActive(false);
+            // This block's own child; a global name search could reach another block's.
+            transform.Find("Tremble").gameObject.SetActive(false);
         }
         else
         {

@@ -22,8 +22,7 @@ public class CircleCurrentAnimation : MonoBehaviour
     void Update()
     {
         timeSpeed = Time.deltaTime * rotateSpeed;
-        // rotation.z is a quaternion part, not an angle, so in practice the step is about
-        // deltaTime times -90 degrees.
-        rectTransform.Rotate(new Vector3(0, 0, rectTransform.rotation.z - timeSpeed));
+        // Turns clockwise by rotateSpeed degrees a second.
+        rectTransform.Rotate(new Vector3(0, 0, -timeSpeed));
     }
 }

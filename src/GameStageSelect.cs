@@ -71,11 +71,11 @@ public class GameStageSelect : MonoBehaviour
     {
         StagePref Pref = new StagePref();
         int currentMap = Pref.GetMapLevel;
-        // Seeds map level 1 when none is saved, but currentMap keeps the old zero for the rest of
-        // this call.
+        // Seeds map level 1 when none is saved.
         if (currentMap == 0)
         {
             Pref.SetMapLevel = 1;
+            currentMap = 1;
         }
         // Zero means the object name held no digits, so the tile shows no stars and stays
         // disabled.

@@ -325,7 +325,7 @@ public class LevelCreator : MonoBehaviour {
     private void SaveLevel()
     {
         // Create a new file     
-        StreamWriter writer = File.CreateText(string.Format("{0}/Resources/", Application.dataPath) + filename.text + ".txt");
+        using StreamWriter writer = File.CreateText(string.Format("{0}/Resources/", Application.dataPath) + filename.text + ".txt");
         // Format is width then height, each ending in '|', then one row per line from the top row
         // down. Cells are 0 empty, 1 prince, 2 princess, 3 movable, 4 immovable. A 2x2 example:
         // "2|", "2|", "1,0|", "3,4|".
@@ -396,6 +396,11 @@ public class LevelCreator : MonoBehaviour {
                 board[i, j] = null;
             }
         }
+
+        currX = 0;
+        currY = 0;
+
+        shiftCursor(0, 0);
 
         // Needs filename to name a text asset under Resources without the .txt extension. A
         // missing asset throws after the current board is already cleared.

@@ -124,9 +124,8 @@ public class SessionManager : MonoBehaviour
         TimeSpan mySession = p2End - p2Start;
 
         sp.SetSessionTimeTotalSeconds = mySession.TotalSeconds.ToString();
-        // The hh format shows only the hours within a day, so a session of a day or more loses its
-        // days here while TotalSeconds keeps them.
-        sp.SetSessionTime = mySession.ToString(@"hh\:mm\:ss");
+        // A session of a day or more keeps its days, as in "1.00:05:30".
+        sp.SetSessionTime = mySession.ToString();
     }
 
     void AccumulatedSession()
@@ -141,17 +140,16 @@ public class SessionManager : MonoBehaviour
         }
         else
         {
-            // Parses the hh:mm:ss strings written above. For example, 00:05:30 plus 01:00:00 gives
-            // 01:05:30, or 3930 seconds.
+            // Parses the [d.]hh:mm:ss strings written above. For example, 00:05:30 plus 01:00:00
+            // gives 01:05:30, or 3930 seconds.
             TimeSpan myCurrentSession = TimeSpan.Parse(sp.GetSessionTime);
             TimeSpan myAccumualtedSession = TimeSpan.Parse(sp.GetAccumalatedSession);
 
             TimeSpan mySum = myCurrentSession.Add(myAccumualtedSession);
 
             sp.SetAccumalatedSessionTotalSeconds = mySum.TotalSeconds.ToString();
-            // Totals of 24 hours or more lose their days in this string, while the seconds value
-            // keeps them.
-            sp.SetAccumalatedSession = mySum.ToString(@"hh\:mm\:ss");
+            // Totals of 24 hours or more keep their days, so the next parse reads them back.
+            sp.SetAccumalatedSession = mySum.ToString();
         }
     }
 

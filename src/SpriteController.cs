@@ -89,7 +89,6 @@ public class SpriteController : MonoBehaviour
     /// </summary>
     Color32 LabelColorSet(int mapId, int choice)
     {
-        mapId = 1;
         switch (mapId)
         {
             // normal

@@ -51,7 +51,6 @@ public class SpriteManager : MonoBehaviour
     /// </summary>
     public void MakeSprite(int stageId)
     {
-        stageId = 1;
 
 
         ListSprite = new Dictionary<string, Dictionary<string, Sprite>>();

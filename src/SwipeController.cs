@@ -7,15 +7,16 @@ using UnityEngine.UI;
 public class SwipeController : MonoBehaviour
 {
     /// <summary>
-    /// The minimum swipe is a quarter of the screen width, measured when the component is created.
+    /// The minimum swipe is a quarter of the screen width, measured at Start.
     /// </summary>
-    float minSwipeDist = Screen.width * 0.25f;
+    float minSwipeDist;
     Vector2 startTouchPos;
     Vector2 endTouchPos;
     PageManager pageManager;
     // Start is called before the first frame update
     void Start()
     {
+        minSwipeDist = Screen.width * 0.25f;
         startTouchPos = Vector2.zero;
         endTouchPos = Vector2.zero;
         pageManager = gameObject.GetComponent<PageManager>();

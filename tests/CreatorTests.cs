@@ -29,6 +29,15 @@ public class CreatorTests
     }
 
     [Fact]
+    public void LoadingASmallerLevelPutsTheCursorBackOnTheBoard()
+    {
+        using Play play = Paint();
+        play.Run("type filename Saved|tap save|type boardSizeInput 5|tap boardSizeConfirm|key RightArrow|key RightArrow|key RightArrow|key RightArrow");
+
+        Assert.Equal("scene: LevelCreator\n.#.\n.E.\n#Q.\n", play.Run("tap load|key Space|show"));
+    }
+
+    [Fact]
     public void SizeThatIsNotANumberEndsTheClickAndTheEditorGoesOn()
     {
         using Play play = Paint();

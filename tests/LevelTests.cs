@@ -91,6 +91,18 @@ public class LevelTests
     }
 
     [Fact]
+    public void StageOfTheSecondMapTakesThatMapsArtAndLabelColours()
+    {
+        using Play play = Level(2, 1, 1);
+        System.IO.Directory.Delete(System.IO.Path.Combine(play.Data, "Resources", "GameScene", "Easy"), true);
+        play.Start("GameScene");
+
+        Assert.Contains("PauseButton sprite=UI_PauseButton", play.Run("show PauseButton"));
+        UnityEngine.Color accent = new UnityEngine.Color32(31, 66, 94, 255);
+        Assert.Equal(accent, UnityEngine.GameObject.Find("MovesLabelNumberText").GetComponent<UnityEngine.UI.Text>().color);
+    }
+
+    [Fact]
     public void PausePanelShowsHidesRetriesAndLeaves()
     {
         using Play play = Level(1, 1, 1).Start("GameScene");

@@ -62,6 +62,15 @@ public class MenuTests
     }
 
     [Fact]
+    public void WithNoSavedMapLevelTheFirstMapIsOpen()
+    {
+        using Play play = new Play().Start("LevelSelect_Simple");
+
+        Assert.Contains("Map1 sprite=Map1 interactable=true\n  Map1Stars text=\"0 / 0\"\n  Current sprite", play.Run("show Map1"));
+        Assert.Equal(1, play.Pref("maplevel"));
+    }
+
+    [Fact]
     public void LockedMapCannotBeOpenedAndAnOpenOneOpensItsStages()
     {
         using Play play = new Play("map_id=1", "1level=5", "2level=1", "maplevel=2", "StarLevel11=3", "1countstage=4").Start("LevelSelect_Simple");

@@ -28,6 +28,18 @@ public class SessionTests
     }
 
     [Fact]
+    public void ASessionAndATotalOfADayOrMoreKeepTheirDays()
+    {
+        using Play play = new Play("initlaunch=1", "firstlaunch=2026/01/01 09:00:00 UTC",
+            "startsession=2026/01/01 10:00:00 UTC", "endsession=2026/01/02 10:05:30 UTC",
+            "accumalatedsession=23:00:00", "accumalatedtotalseconds=82800").Start();
+
+        Assert.Equal("1.00:05:30", PlayerPrefs.GetString("sessiontime"));
+        Assert.Equal("1.23:05:30", PlayerPrefs.GetString("accumalatedsession"));
+        Assert.Equal("169530", PlayerPrefs.GetString("accumalatedtotalseconds"));
+    }
+
+    [Fact]
     public void AFirstLaunchMeasuresNothingAndTheNextSeedsTheTotal()
     {
         using Play play = new Play().Start();

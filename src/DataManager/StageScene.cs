@@ -50,7 +50,11 @@ namespace DataManager
         public void PrevScene()
         {
             FBData FBSceneTest = new FBData();
-            // Takes the scene one build index back; at index 0 this asks for index -1.
+            // Takes the scene one build index back; the first scene has none before it.
+            if (SceneManager.GetActiveScene().buildIndex == 0)
+            {
+                return;
+            }
             string path = SceneUtility.GetScenePathByBuildIndex(SceneManager.GetActiveScene().buildIndex - 1);
             int i1 = path.LastIndexOf('/') + 1;
             string filenameNQ = path.Substring(i1);
@@ -58,7 +62,7 @@ namespace DataManager
             // "MainMenu".
             int i2 = filenameNQ.LastIndexOf('.');
             FBSceneTest.LogPlayerLastActivityTestEvent(filenameNQ.Substring(0, i2));
-            // Unlike the named switches, this does not update the stored last scene.
+            new StagePref().SetLastScene = filenameNQ.Substring(0, i2);
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex - 1);
         }
         public void RetryScene()

@@ -320,6 +320,14 @@ namespace UnityEngine
         {
             return children[index];
         }
+
+        /// <summary>
+        /// The direct child by name, active or not.
+        /// </summary>
+        public Transform Find(string name)
+        {
+            return children.FirstOrDefault(c => c.gameObject.name == name);
+        }
     }
 
     public class RectTransform : Transform
