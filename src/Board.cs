@@ -112,16 +112,16 @@ public class Board : MonoBehaviour
 
 
                     // Returns true when a neighbouring cell exists in that direction.
-                    if (CheckOutOfBounds(Direction, axis))
+                    if (CheckInBounds(Direction, axis))
                     {
                         // Only enemy blocks break walls. A wall is marked once, and its removal
                         // waits for the death animation to deactivate its cube.
                         if (currentPiece.princess == false && currentPiece.prince == false && block[newXPosition, newYPosition] != null && block[newXPosition, newYPosition].breakable == true)
                         {
-                            Animator breakpoint = block[newXPosition, newYPosition].GetComponent<Animator>();
+                            Animator breakAnim = block[newXPosition, newYPosition].GetComponent<Animator>();
                             if (block[newXPosition, newYPosition].toBeDestroyed == false)
                             {
-                                breakpoint.SetTrigger("Death" + Direction);
+                                breakAnim.SetTrigger("Death" + Direction);
                                 block[newXPosition, newYPosition].toBeDestroyed = true;
                                 block[newXPosition, newYPosition].GetComponentInChildren<ShadowOffset>().DeathShadowAdjust(Direction);
                                 block[newXPosition, newYPosition].TrembleEffect = true;
@@ -130,7 +130,6 @@ public class Board : MonoBehaviour
                             //Destroy the immovable Block needs wait for Death Animation.
                         }
 
-                        //3canMove
                         if (block[newXPosition, newYPosition] == null)
                         {
                             // Both cells are updated before setNext, so later blocks in this pass
@@ -144,11 +143,10 @@ public class Board : MonoBehaviour
 
                             isReady = false;
                         }
-                        //1CantMove => Squish
                         else if (!currentPiece.paused)
                         {
-                            // A stop triggers the shake and animation once. Paused blocks
-                            // repeating it on later passes.
+                            // A stop triggers the shake and animation once. Paused blocks skip
+                            // it on later passes.
                             currentPiece.paused = true;
                             gm.camRotation.Screenshake();
                             Animator anim = currentPiece.GetComponent<Animator>();
@@ -157,15 +155,13 @@ public class Board : MonoBehaviour
                             // hitting one that moved plays a bump.
                             if (block[newXPosition, newYPosition].movedThisTurn == false)
                             {
-                                //2squish @pause
                                 anim.SetTrigger("Squish" + Direction);
                             }
                             else
                             {
-                                //collision 2bursh
                                 anim.SetTrigger("Bump" + Direction);
                             }
-                        } //squish
+                        }
                     }
                 }
             }
@@ -185,9 +181,9 @@ public class Board : MonoBehaviour
         }
     }
 
-    bool CheckOutOfBounds(string Directions, int position)
+    bool CheckInBounds(string Direction, int position)
     {
-        switch (Directions)
+        switch (Direction)
         {
             case "Left":
                 if (position > 0)
