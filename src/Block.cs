@@ -202,7 +202,7 @@ public class Block : MonoBehaviour
         nextY = y;
         currX = x;
         currY = y;
-        transform.position = new Vector3((float)x, (float)y, 0);
+        transform.position = new Vector3(x, y, 0);
     }
 
     public bool isMoving()

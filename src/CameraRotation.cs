@@ -102,11 +102,11 @@ public class CameraRotation : MonoBehaviour
         tx = 0.5f;
 
         // Both sliders start at the midpoint 0.5, so the arm starts centred with zero tilt.
-        currVertical = minVertical + (maxVertical - minVertical) * (ty / 1f);
-        currAngleVertical = minAngleVertical + (maxAngleVertical - minAngleVertical) * (ty / 1f);
+        currVertical = minVertical + (maxVertical - minVertical) * ty;
+        currAngleVertical = minAngleVertical + (maxAngleVertical - minAngleVertical) * ty;
 
-        currHorizontal = minHorizontal + (maxHorizontal - minHorizontal) * (tx / 1f);
-        currAngleHorizontal = minAngleHorizontal + (maxAngleHorizontal - minAngleHorizontal) * (tx / 1f);
+        currHorizontal = minHorizontal + (maxHorizontal - minHorizontal) * tx;
+        currAngleHorizontal = minAngleHorizontal + (maxAngleHorizontal - minAngleHorizontal) * tx;
 
         //update background size
         extraArm.localPosition = new Vector3(currHorizontal, currVertical, -10);
@@ -315,11 +315,11 @@ public class CameraRotation : MonoBehaviour
             tx = 0;
         }
 
-        currVertical = minVertical + (maxVertical - minVertical) * (ty / 1f);
-        currAngleVertical = minAngleVertical + (maxAngleVertical - minAngleVertical) * (ty / 1f);
+        currVertical = minVertical + (maxVertical - minVertical) * ty;
+        currAngleVertical = minAngleVertical + (maxAngleVertical - minAngleVertical) * ty;
 
-        currHorizontal = minHorizontal + (maxHorizontal - minHorizontal) * (tx / 1f);
-        currAngleHorizontal = minAngleHorizontal + (maxAngleHorizontal - minAngleHorizontal) * (tx / 1f);
+        currHorizontal = minHorizontal + (maxHorizontal - minHorizontal) * tx;
+        currAngleHorizontal = minAngleHorizontal + (maxAngleHorizontal - minAngleHorizontal) * tx;
 
         extraArm.localPosition = new Vector3(currHorizontal, currVertical, -10);
         extraArm.transform.localEulerAngles = new Vector3(currAngleVertical, currAngleHorizontal, 0);

@@ -133,13 +133,13 @@ public class GameManager : MonoBehaviour
         switch (objBorder)
         {
             case 0:
-                GameObject tempObjPrince = Instantiate(princeBorderGlow, myTransform.position, Quaternion.identity);
+                Instantiate(princeBorderGlow, myTransform.position, Quaternion.identity);
                 break;
             case 1:
-                GameObject tempObjPrincess = Instantiate(princessBorderGlow, myTransform.position, Quaternion.identity);
+                Instantiate(princessBorderGlow, myTransform.position, Quaternion.identity);
                 break;
             case 2:
-                GameObject tempObjMove = Instantiate(movableBorderGlow, myTransform.position, Quaternion.identity);
+                Instantiate(movableBorderGlow, myTransform.position, Quaternion.identity);
                 break;
             default:
                 break;

@@ -25,7 +25,6 @@ public class PageManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StagePref Pref = new StagePref();
         MakePage();
         MakeMap(0);
     }

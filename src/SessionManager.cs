@@ -83,7 +83,7 @@ public class SessionManager : MonoBehaviour
         // Stored as "yyyy/MM/dd HH:mm:ss <zone name>". Readers split on spaces and keep the first
         // two tokens, so this pattern must match their ParseExact pattern.
         string currentTime = endSessionTime.ToString("yyyy/MM/dd HH:mm:ss");
-        string standardTime = TimeZoneInfo.Local.StandardName.ToString();
+        string standardTime = TimeZoneInfo.Local.StandardName;
         sp.SetEndSession = currentTime + " " + standardTime;
     }
 
@@ -91,12 +91,11 @@ public class SessionManager : MonoBehaviour
     {
         DataManager.StagePref sp = new DataManager.StagePref();
 
-        string standardTime = TimeZoneInfo.Local.StandardName.ToString();
+        string standardTime = TimeZoneInfo.Local.StandardName;
 
         startSessionTime = DateTime.Now;
         startSession = startSessionTime.ToString("yyyy/MM/dd HH:mm:ss");
 
-        Double unixTimestamp = (DateTime.Now.Subtract(new DateTime(1970, 1, 1))).TotalSeconds;
         // The first-launch stamp is written once and kept, as the base for ElapseTimeFromLaunch.
         if (string.IsNullOrEmpty(sp.GetFirstLaunch))
         {

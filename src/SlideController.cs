@@ -98,7 +98,7 @@ public class SlideController : MonoBehaviour
         // Drag only starts from InputState. The ripple is parented to the first Canvas found.
         if (gm.CurrentState is InputState)
         {
-            GameObject instanceKnob = (GameObject)Instantiate(KnobRipple, FindObjectOfType<Canvas>().gameObject.transform);
+            GameObject instanceKnob = Instantiate(KnobRipple, FindObjectOfType<Canvas>().gameObject.transform);
             instanceKnob.transform.position = handleImg.transform.position;
             handleImg.sprite = KnobSelected;
             gm.ChangeState<DragState>();

@@ -71,8 +71,6 @@ public class SpriteManager : MonoBehaviour
         MakeList("PopUpWin", PopUpWin);
 
         MenuA1 = ListSprite["GameSprite"]["UI_Play1"];
-
-        return;
     }
 
     /// <summary>
@@ -91,9 +89,7 @@ public class SpriteManager : MonoBehaviour
         else
             lv = "Custom";
 
-        Sprite loadSprite = Resources.Load<Sprite>("GameScene/" + lv + "/" + spriteToLoad);
-
-        return loadSprite;
+        return Resources.Load<Sprite>("GameScene/" + lv + "/" + spriteToLoad);
     }
 
     Sprite[] MultipleSpriteLoad(int level, string spriteToLoad)
@@ -109,9 +105,7 @@ public class SpriteManager : MonoBehaviour
             lv = "Custom";
 
         // Returns every sub-sprite of the sheet, or an empty array when the path has none.
-        Sprite[] Sprites = Resources.LoadAll<Sprite>("GameScene/" + lv + "/" + spriteToLoad);
-
-        return Sprites;
+        return Resources.LoadAll<Sprite>("GameScene/" + lv + "/" + spriteToLoad);
     }
 
     void MakeList(string setName, Sprite[] listSprite)

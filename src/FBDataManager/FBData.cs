@@ -191,7 +191,7 @@ namespace FBDataManager
         private void oldPlayerSession()
         {
             DataManager.StagePref playerpref = new DataManager.StagePref();
-            string TimeZoneLocal = TimeZoneInfo.Local.StandardName.ToString();
+            string TimeZoneLocal = TimeZoneInfo.Local.StandardName;
             string dateTimes = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
             Dictionary<string, object> parameter = new Dictionary<string, object>();
             parameter["DateTimeNTimeZone"] = dateTimes + " " + TimeZoneLocal;
