@@ -149,22 +149,22 @@ public class CameraRotation : MonoBehaviour
         }
         rand = num;
 
-        float x1 = 0;
-        float x2 = 0;
+        float bg1Angle = 0;
+        float bg2Angle = 0;
         switch (rand)
         {
             case 0:
 
                 break;
             case 1:
-                x1 = 90;
+                bg1Angle = 90;
                 break;
             case 2:
-                x2 = 90;
+                bg2Angle = 90;
                 break;
             case 3:
-                x1 = 90;
-                x2 = 90;
+                bg1Angle = 90;
+                bg2Angle = 90;
                 break;
         }
 
@@ -173,8 +173,8 @@ public class CameraRotation : MonoBehaviour
         newRotation = new Vector3(0, 0, transform.localEulerAngles.z + 90f);
         // The backgrounds turn against the camera; bg1, bg2, both or neither, depending on the
         // roll.
-        newRotationBg1 = new Vector3(0, 0, bg1.transform.localEulerAngles.z - x1);
-        newRotationBg2 = new Vector3(0, 0, bg2.transform.localEulerAngles.z - x2);
+        newRotationBg1 = new Vector3(0, 0, bg1.transform.localEulerAngles.z - bg1Angle);
+        newRotationBg2 = new Vector3(0, 0, bg2.transform.localEulerAngles.z - bg2Angle);
         rotateDuration = rotate90;
 
         Debug.Log(oldRotation +" | "+ newRotation);
@@ -193,29 +193,29 @@ public class CameraRotation : MonoBehaviour
         }
         rand = num;
 
-        float x1 = 0;
-        float x2 = 0;
+        float bg1Angle = 0;
+        float bg2Angle = 0;
         switch(rand)
         {
             case 0:
 
                 break;
             case 1:
-                x1 = 90;
+                bg1Angle = 90;
                 break;
             case 2:
-                x2 = 90;
+                bg2Angle = 90;
                 break;
             case 3:
-                x1 = 90;
-                x2 = 90;
+                bg1Angle = 90;
+                bg2Angle = 90;
                 break;
         }
 
         // Mirror of RotateRight: the camera turns -90 and the backgrounds turn the opposite way.
         newRotation = new Vector3(0, 0, transform.localEulerAngles.z - 90f);
-        newRotationBg1 = new Vector3(0, 0, bg1.transform.localEulerAngles.z + x1);
-        newRotationBg2 = new Vector3(0, 0, bg2.transform.localEulerAngles.z + x2);
+        newRotationBg1 = new Vector3(0, 0, bg1.transform.localEulerAngles.z + bg1Angle);
+        newRotationBg2 = new Vector3(0, 0, bg2.transform.localEulerAngles.z + bg2Angle);
         rotateDuration = rotate90;
 
         Debug.Log(oldRotation + " | " + newRotation);
@@ -234,29 +234,29 @@ public class CameraRotation : MonoBehaviour
         }
         rand = num;
 
-        float x1 = 0;
-        float x2 = 0;
+        float bg1Angle = 0;
+        float bg2Angle = 0;
         switch (rand)
         {
             case 0:
 
                 break;
             case 1:
-                x1 = 180;
+                bg1Angle = 180;
                 break;
             case 2:
-                x2 = 180;
+                bg2Angle = 180;
                 break;
             case 3:
-                x1 = 180;
-                x2 = 180;
+                bg1Angle = 180;
+                bg2Angle = 180;
                 break;
         }
 
         // Half turn, timed with rotate180 instead of rotate90.
         newRotation = new Vector3(0, 0, transform.localEulerAngles.z + 180f);
-        newRotationBg1 = new Vector3(0, 0, bg1.transform.localEulerAngles.z - x1);
-        newRotationBg2 = new Vector3(0, 0, bg2.transform.localEulerAngles.z - x2);
+        newRotationBg1 = new Vector3(0, 0, bg1.transform.localEulerAngles.z - bg1Angle);
+        newRotationBg2 = new Vector3(0, 0, bg2.transform.localEulerAngles.z - bg2Angle);
         rotateDuration = rotate180;
     }
 

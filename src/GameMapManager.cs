@@ -66,7 +66,7 @@ public class GameMapManager : MonoBehaviour
 
     }
 }
-public static class MyStaticPlugin
+public static class StringExtensions
 {
     /// <summary>
     /// Returns an empty string when the marker is absent, so a failed parse yields zero rather than

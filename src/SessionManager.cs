@@ -63,8 +63,8 @@ public class SessionManager : MonoBehaviour
             AccumulatedSession();
             ElapseTimeFromLaunch();
 
-            FBDataManager.FBData fbtest = new FBDataManager.FBData();
-            fbtest.LogPlayerSessionEvent();
+            FBDataManager.FBData fbData = new FBDataManager.FBData();
+            fbData.LogPlayerSessionEvent();
         }
 
         // Runs on both branches, so the new session's start is stamped only after the previous one
@@ -116,11 +116,11 @@ public class SessionManager : MonoBehaviour
         string dateTimeEnd = tockenEnd[0] + " " + tockenEnd[1];
         string dateTimeStart = tockenStart[0] + " " + tockenStart[1];
 
-        DateTime p2End = DateTime.ParseExact(dateTimeEnd, "yyyy/MM/dd HH:mm:ss", null);
-        DateTime p2Start = DateTime.ParseExact(dateTimeStart, "yyyy/MM/dd HH:mm:ss", null);
+        DateTime sessionEnd = DateTime.ParseExact(dateTimeEnd, "yyyy/MM/dd HH:mm:ss", null);
+        DateTime sessionStart = DateTime.ParseExact(dateTimeStart, "yyyy/MM/dd HH:mm:ss", null);
         // Example: start 10:00:00 and end 10:05:30 on the same day give 330 seconds and
         // "00:05:30".
-        TimeSpan mySession = p2End - p2Start;
+        TimeSpan mySession = sessionEnd - sessionStart;
 
         sp.SetSessionTimeTotalSeconds = mySession.TotalSeconds.ToString();
         // A session of a day or more keeps its days, as in "1.00:05:30".
@@ -164,13 +164,13 @@ public class SessionManager : MonoBehaviour
 
         DateTime start = DateTime.ParseExact(firstLaunch, "yyyy/MM/dd HH:mm:ss", null);
         DateTime end = DateTime.ParseExact(startSession, "yyyy/MM/dd HH:mm:ss", null);
-        TimeSpan df = end - start;
+        TimeSpan elapsed = end - start;
 
-        sp.SetElapseTimeTotalSeconds = df.TotalSeconds.ToString();
+        sp.SetElapseTimeTotalSeconds = elapsed.TotalSeconds.ToString();
 
         // Default TimeSpan text is [d.]hh:mm:ss. Replacing dots with spaces turns two days and
         // 03:04:05 into "2 03:04:05".
-        string myElapseTime = df.ToString().Replace(".", " ");
+        string myElapseTime = elapsed.ToString().Replace(".", " ");
 
         sp.SetElapseTime = myElapseTime;
     }

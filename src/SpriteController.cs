@@ -39,9 +39,9 @@ public class SpriteController : MonoBehaviour
         // Needs a GameObject named "SpriteManager" whose Awake has already filled ListSprite. A
         // missing set or sprite name throws KeyNotFoundException.
         SpriteManager sp = GameObject.Find("SpriteManager").GetComponent<SpriteManager>();
-        DataManager.StagePref stageDic = new DataManager.StagePref();
+        DataManager.StagePref stagePref = new DataManager.StagePref();
 
-        int mapId = stageDic.GetMapId;
+        int mapId = stagePref.GetMapId;
         // init sprite
 
         sliderBg.sprite = sp.ListSprite["GameSprite"]["UI_SliderBg"];

@@ -49,7 +49,7 @@ public class SpriteManager : MonoBehaviour
     /// <summary>
     /// Both dictionaries are rebuilt from scratch, so calling this again replaces all earlier sets.
     /// </summary>
-    public void MakeSprite(int stageId)
+    public void MakeSprite(int mapId)
     {
 
 
@@ -57,13 +57,13 @@ public class SpriteManager : MonoBehaviour
         BlockSprite = new Dictionary<string, Sprite>();
 
 
-        Sprite[] MenuSprite = MultipleSpriteLoad(stageId, "gameScreen_Menu");
-        Sprite[] PopUpWin = MultipleSpriteLoad(stageId, "popup_WIN");
-        Sprite[] GameSprite = MultipleSpriteLoad(stageId, "Concept16_sprites");
+        Sprite[] MenuSprite = MultipleSpriteLoad(mapId, "gameScreen_Menu");
+        Sprite[] PopUpWin = MultipleSpriteLoad(mapId, "popup_WIN");
+        Sprite[] GameSprite = MultipleSpriteLoad(mapId, "Concept16_sprites");
 
-        Sprite trembleFx1 = SingleSpriteLoad(stageId, "tremble_fx_play1");
-        Sprite trembleFx2 = SingleSpriteLoad(stageId, "tremble_fx_play2");
-        Sprite tremble = SingleSpriteLoad(stageId, "tremble");
+        Sprite trembleFx1 = SingleSpriteLoad(mapId, "tremble_fx_play1");
+        Sprite trembleFx2 = SingleSpriteLoad(mapId, "tremble_fx_play2");
+        Sprite tremble = SingleSpriteLoad(mapId, "tremble");
 
         // These set names are the keys that SpriteController and Block look up.
         MakeList("PauseMenu", MenuSprite);
@@ -74,38 +74,38 @@ public class SpriteManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Levels 1 to 3 load from the Easy, Standard and Difficult folders, and any other value loads
+    /// Maps 1 to 3 load from the Easy, Standard and Difficult folders, and any other value loads
     /// from Custom. Resources.Load returns null when the asset is missing.
     /// </summary>
-    Sprite SingleSpriteLoad(int level, string spriteToLoad)
+    Sprite SingleSpriteLoad(int mapId, string spriteToLoad)
     {
-        string lv;
-        if (level == 1)
-            lv = "Easy";
-        else if (level == 2)
-            lv = "Standard";
-        else if (level == 3)
-            lv = "Difficult";
+        string folder;
+        if (mapId == 1)
+            folder = "Easy";
+        else if (mapId == 2)
+            folder = "Standard";
+        else if (mapId == 3)
+            folder = "Difficult";
         else
-            lv = "Custom";
+            folder = "Custom";
 
-        return Resources.Load<Sprite>("GameScene/" + lv + "/" + spriteToLoad);
+        return Resources.Load<Sprite>("GameScene/" + folder + "/" + spriteToLoad);
     }
 
-    Sprite[] MultipleSpriteLoad(int level, string spriteToLoad)
+    Sprite[] MultipleSpriteLoad(int mapId, string spriteToLoad)
     {
-        string lv;
-        if (level == 1)
-            lv = "Easy";
-        else if (level == 2)
-            lv = "Standard";
-        else if (level == 3)
-            lv = "Difficult";
+        string folder;
+        if (mapId == 1)
+            folder = "Easy";
+        else if (mapId == 2)
+            folder = "Standard";
+        else if (mapId == 3)
+            folder = "Difficult";
         else
-            lv = "Custom";
+            folder = "Custom";
 
         // Returns every sub-sprite of the sheet, or an empty array when the path has none.
-        return Resources.LoadAll<Sprite>("GameScene/" + lv + "/" + spriteToLoad);
+        return Resources.LoadAll<Sprite>("GameScene/" + folder + "/" + spriteToLoad);
     }
 
     void MakeList(string setName, Sprite[] listSprite)

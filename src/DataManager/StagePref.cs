@@ -441,9 +441,9 @@ namespace DataManager
 
 		public void GameOverActivity()
         {
-			FBDataManager.FBData FBSceneTest = new FBDataManager.FBData();
+			FBDataManager.FBData fbData = new FBDataManager.FBData();
 			// Reports the current map and current level as map and stage ids.
-			FBSceneTest.LogPlayerGameOverTestEvent(this.GetMapId, this.GetMapCurrentLevel);
+			fbData.LogPlayerGameOverTestEvent(this.GetMapId, this.GetMapCurrentLevel);
 		}
 
 	}

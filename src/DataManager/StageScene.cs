@@ -41,28 +41,28 @@ namespace DataManager
         }
         private void LastSceneActivity(string SceneName)
         {        
-            FBDataManager.FBData FBSceneTest = new FBDataManager.FBData();
+            FBDataManager.FBData fbData = new FBDataManager.FBData();
             DataManager.StagePref datapref = new DataManager.StagePref();
-            FBSceneTest.LogPlayerLastActivityTestEvent(SceneName);
+            fbData.LogPlayerLastActivityTestEvent(SceneName);
             datapref.SetLastScene = SceneName;
         }
 
         public void PrevScene()
         {
-            FBData FBSceneTest = new FBData();
+            FBData fbData = new FBData();
             // Takes the scene one build index back; the first scene has none before it.
             if (SceneManager.GetActiveScene().buildIndex == 0)
             {
                 return;
             }
             string path = SceneUtility.GetScenePathByBuildIndex(SceneManager.GetActiveScene().buildIndex - 1);
-            int i1 = path.LastIndexOf('/') + 1;
-            string filenameNQ = path.Substring(i1);
+            int nameStart = path.LastIndexOf('/') + 1;
+            string fileName = path.Substring(nameStart);
             // Strips the folder and extension, so "Assets/Scenes/MainMenu.unity" becomes
             // "MainMenu".
-            int i2 = filenameNQ.LastIndexOf('.');
-            FBSceneTest.LogPlayerLastActivityTestEvent(filenameNQ.Substring(0, i2));
-            new StagePref().SetLastScene = filenameNQ.Substring(0, i2);
+            int extensionStart = fileName.LastIndexOf('.');
+            fbData.LogPlayerLastActivityTestEvent(fileName.Substring(0, extensionStart));
+            new StagePref().SetLastScene = fileName.Substring(0, extensionStart);
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex - 1);
         }
         public void RetryScene()
