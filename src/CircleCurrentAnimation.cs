@@ -9,7 +9,7 @@ public class CircleCurrentAnimation : MonoBehaviour
     RectTransform rectTransform;
     [SerializeField]
     float rotateSpeed;
-    float timeSpeed;
+    float frameAngle;
     // Start is called before the first frame update
     void Start()
     {
@@ -21,8 +21,8 @@ public class CircleCurrentAnimation : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        timeSpeed = Time.deltaTime * rotateSpeed;
+        frameAngle = Time.deltaTime * rotateSpeed;
         // Turns clockwise by rotateSpeed degrees a second.
-        rectTransform.Rotate(new Vector3(0, 0, -timeSpeed));
+        rectTransform.Rotate(new Vector3(0, 0, -frameAngle));
     }
 }
